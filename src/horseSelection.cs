@@ -460,6 +460,8 @@ public class horseSelection : MonoBehaviour {
             val = val - 200;
             PlayerPrefs.SetInt("points", val);
             buy4.SetActive(false);
+            price.SetActive(false);
+            price4.text = string.Empty;
             PlayerPrefs.SetInt("purchased4", 1);
 
         }
@@ -501,6 +503,8 @@ public class horseSelection : MonoBehaviour {
             val = val - 300;
             PlayerPrefs.SetInt("points", val);
             buy5.SetActive(false);
+            price.SetActive(false);
+            price5.text = string.Empty;
             PlayerPrefs.SetInt("purchased5", 1);
         }
         else
@@ -536,6 +540,8 @@ public class horseSelection : MonoBehaviour {
             val = val - 500;
             PlayerPrefs.SetInt("points", val);
             buy6.SetActive(false);
+            price.SetActive(false);
+            price6.text = string.Empty;
             PlayerPrefs.SetInt("purchased6", 1);
 
         }

@@ -40,7 +40,7 @@ public class mainmenu : MonoBehaviour
         {
             MoPubAds.showAd(MoPubAds._interstitialOnGpExitId);
             dialogexit.SetActive(true);
-            fb.SetActive(false); play.SetActive(false); moreapps.SetActive(false);
+            fb.SetActive(false); exit.SetActive(false); play.SetActive(false); moreapps.SetActive(false);
         }
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         if (Physics.Raycast(ray, out hit))

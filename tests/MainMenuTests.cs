@@ -35,7 +35,7 @@ public class MainMenuTests : Game
         Assert.True(Shows(screens[1], "dialogexit") && Shows(screens[1], "yes") && Shows(screens[1], "no"));
         Assert.False(Shows(screens[1], "play") || Shows(screens[1], "feedback") || Shows(screens[1], "top-apps") || Shows(screens[1], "exit"));
         Assert.True(Shows(screens[2], "play") && Shows(screens[2], "exit") && !Shows(screens[2], "dialogexit"));
-        Assert.True(Shows(screens[3], "dialogexit") && !Shows(screens[3], "play"));
+        Assert.True(Shows(screens[3], "dialogexit") && !Shows(screens[3], "play") && !Shows(screens[3], "exit"));
         // The run ends at yes: the last command is never read.
         Assert.Equal(5, screens.Length);
     }

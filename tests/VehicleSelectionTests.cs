@@ -65,9 +65,9 @@ public class VehicleSelectionTests : Game
         PlayerPrefs.SetInt("points", 1000);
         var screens = Screens(Run(Repeat(Right, 3) + "click buy4\n" + Right + "click buy5\n" + Right + "click buy6\nclick back\nclick play\n" + Repeat(Right, 5), "VehicleSelection"));
 
-        Assert.True(Shows(screens[4], "points \"Money:$ 800\"") && Shows(screens[4], "next") && !Shows(screens[4], "lock4") && !Shows(screens[4], "buy4"));
-        Assert.True(Shows(screens[6], "points \"Money:$ 500\"") && Shows(screens[6], "next") && !Shows(screens[6], "lock5") && !Shows(screens[6], "buy5"));
-        Assert.True(Shows(screens[8], "points \"Money:$ 0\"") && Shows(screens[8], "next") && !Shows(screens[8], "lock6") && !Shows(screens[8], "buy6"));
+        Assert.True(Shows(screens[4], "points \"Money:$ 800\"") && Shows(screens[4], "next") && !Shows(screens[4], "lock4") && !Shows(screens[4], "buy4") && !Shows(screens[4], "price"));
+        Assert.True(Shows(screens[6], "points \"Money:$ 500\"") && Shows(screens[6], "next") && !Shows(screens[6], "lock5") && !Shows(screens[6], "buy5") && !Shows(screens[6], "price"));
+        Assert.True(Shows(screens[8], "points \"Money:$ 0\"") && Shows(screens[8], "next") && !Shows(screens[8], "lock6") && !Shows(screens[8], "buy6") && !Shows(screens[8], "price"));
         // Spent down to 0, the player is given 50 again on the next visit.
         Assert.True(Shows(screens[10], "points \"Money:$ 50\""));
         foreach (var screen in screens.Skip(13)) Assert.DoesNotContain(screen, "lock");
