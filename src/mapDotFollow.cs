@@ -16,7 +16,7 @@ public class mapDotFollow : MonoBehaviour
     void Update()
     {
         // Keeping its own Y holds the marker on the map plane whatever the target's height.
-        transform.position = new Vector3(target.transform.position.x,transform.position.y,target.transform.position.z);
-        transform.rotation = target.transform.rotation;
+        transform.position = new Vector3(target.position.x,transform.position.y,target.position.z);
+        transform.rotation = target.rotation;
     }
 }
